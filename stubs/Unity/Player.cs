@@ -165,6 +165,8 @@ namespace UnityEngine
         {
             switch (value)
             {
+                case string _:
+                    return value;
                 case Object o:
                     return map.TryGetValue(o, out Object mapped) ? mapped : o;
                 case Array a:
@@ -320,7 +322,7 @@ namespace UnityEngine
                 foreach (Component c in go.m_components)
                 {
                     if (c is Behaviour be && !be.enabled) continue;
-                    if (c is TextMeshPro text) lines.Add($"{path}: {text.text}");
+                    if (c is TextMeshPro text) lines.Add($"{path}: {text.text}" + (text.color.Equals(Color.white) ? "" : $" <{text.color}>"));
                     else if (c is SpriteRenderer sr && sr.sprite != null) lines.Add($"{path} [{sr.sprite.name}]");
                     else if (c is Image img && img.sprite != null) lines.Add($"{path} [{img.sprite.name} {img.fillAmount:0.##}]");
                     else if (c is TMP_InputField input) lines.Add($"{path} [input: {input.text}]");

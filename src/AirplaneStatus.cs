@@ -1,0 +1,5 @@
+public class AirplaneStatus
+{
+    public byte isFire;
+    public int countleft;
+}

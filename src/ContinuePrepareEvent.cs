@@ -1,0 +1,6 @@
+public class ContinuePrepareEvent : BaseEvent
+{
+    public ContinuePrepareEvent() : base(EventDef.ContinuePrepare)
+    {
+    }
+}

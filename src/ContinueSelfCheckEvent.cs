@@ -1,0 +1,6 @@
+public class ContinueSelfCheckEvent : BaseEvent
+{
+    public ContinueSelfCheckEvent() : base(EventDef.ContinueSelfCheck)
+    {
+    }
+}

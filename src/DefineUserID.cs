@@ -1,0 +1,5 @@
+public enum DefineUserID
+{
+    Red = 1,
+    Blue = 2,
+}

@@ -1,0 +1,7 @@
+public enum ExchangeRfidStatus
+{
+    normal = 0,
+    offline = 1,
+    no_card = 2,
+    exchanged = 3,
+}

@@ -1,0 +1,5 @@
+public enum ExchangeStatusError
+{
+    noError = 0,
+    hasError = 1,
+}

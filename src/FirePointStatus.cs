@@ -1,0 +1,5 @@
+public class FirePointStatus
+{
+    public byte online;
+    public byte curRobot;
+}

@@ -1,0 +1,8 @@
+public class GameProgressNotify : BaseEvent
+{
+    public int curProgress;
+
+    public GameProgressNotify() : base(EventDef.GameProgressNotify)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public enum GameState
+{
+    PreMatching = 2,
+    Gameing = 5,
+}

@@ -1,0 +1,4 @@
+public class GripperStatus
+{
+    public byte isconnect;
+}

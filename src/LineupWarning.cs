@@ -1,0 +1,4 @@
+public class LineupWarning
+{
+    public int IsFirstGame;
+}

@@ -1,0 +1,5 @@
+public enum MotorPushUnitStatus
+{
+    normal = 0,
+    motor_unreset = 1,
+}

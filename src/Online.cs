@@ -1,0 +1,5 @@
+public enum Online
+{
+    Offline = 0,
+    Online = 1,
+}

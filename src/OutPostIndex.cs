@@ -1,0 +1,5 @@
+public enum OutPostIndex
+{
+    red = 1,
+    blue = 2,
+}

@@ -1,0 +1,6 @@
+public class PauseSelfCheckEvent : BaseEvent
+{
+    public PauseSelfCheckEvent() : base(EventDef.PauseSelfCheck)
+    {
+    }
+}

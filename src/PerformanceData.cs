@@ -1,0 +1,7 @@
+public class PerformanceData
+{
+    /// <summary>
+    /// Base64 of GB2312 text.
+    /// </summary>
+    public string 性能类型;
+}

@@ -1,0 +1,5 @@
+public class RobotDeathNotify
+{
+    public int robotid_death;
+    public int deathReason;
+}

@@ -1,0 +1,4 @@
+public class RobotResurgenceNotify
+{
+    public int robotId;
+}

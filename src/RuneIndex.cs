@@ -1,0 +1,5 @@
+public enum RuneIndex
+{
+    red = 1,
+    blue = 2,
+}

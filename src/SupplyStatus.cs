@@ -1,0 +1,4 @@
+public class SupplyStatus
+{
+    public byte connect;
+}

@@ -1,0 +1,5 @@
+public enum TeamID
+{
+    Red = 1,
+    Blue = 2,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the main thread's message loop, which MainUI dispatches every frame.
+/// </summary>
+public class ThreadPool
+{
+    public static readonly MainLoop MainLoop = new MainLoop();
+}

@@ -1,0 +1,4 @@
+public class VtmData
+{
+    public int current_speed_rate;
+}
