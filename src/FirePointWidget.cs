@@ -106,8 +106,8 @@ class FirePointWidget : MonoBehaviour
         if (currentRobotID != m_data.firePointStatus[firePointID].curRobot)
         {
             currentRobotID = (int)m_data.firePointStatus[firePointID].curRobot;
-            // Red ids 1 to 11 show as R<id>; blue ids 101 to 199 show as B<id-10>, e.g. 103 shows
-            // "B93". Anything else, including 0, clears the label.
+            // Red ids 1 to 11 show as R<id>; blue ids 101 to 199 show as B<id-100>, e.g. 103 shows
+            // "B3". Anything else, including 0, clears the label.
             if (currentRobotID >= 1 && currentRobotID < 12)
             {
                 curRobot.text = "R"+ currentRobotID;
@@ -116,7 +116,7 @@ class FirePointWidget : MonoBehaviour
             }
             else if (currentRobotID >= 101 && currentRobotID < 200)
             {
-                curRobot.text = "B" + (currentRobotID-10);
+                curRobot.text = "B" + (currentRobotID-100);
                 firePointObj.sprite = firePoint_main_blue;
                 firePointdeviceBack.sprite = firePoint_bg_blue_normal;
             }

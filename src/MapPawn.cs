@@ -69,7 +69,7 @@ public class MapPawn : MonoBehaviour
 
 
     /// <summary>
-    /// Only 1..9 become red "R&lt;id&gt;" and 11..19 blue "B&lt;id-10&gt;"; any other id leaves the
+    /// Only 1..9 become red "R&lt;id&gt;" and 101..109 blue "B&lt;id-100&gt;"; any other id leaves the
     /// pawn uninitialised with robot id 0.
     /// </summary>
     public void InitMapRobot(int id)
@@ -84,11 +84,11 @@ public class MapPawn : MonoBehaviour
             m_robotId = id;
             bInit = true;
         }
-        else if(id >= 11 && id < 20)
+        else if(id >= 101 && id < 110)
         {
             pawn_sprite.sprite = sp_pawn_blue;
             text_name.color = ColorDef.Blue;
-            text_name.text = "B" + (id - 10);
+            text_name.text = "B" + (id - 100);
             m_robotId = id;
             bInit = true;
         }

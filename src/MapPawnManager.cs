@@ -20,9 +20,9 @@ public class MapPawnManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Indexed directly by robot id, so ids must stay below 20.
+    /// Indexed directly by robot id, so ids must stay below 110.
     /// </summary>
-    public MapPawn[] m_robotPawns = new MapPawn[20];
+    public MapPawn[] m_robotPawns = new MapPawn[110];
    
 
     /// <summary>
@@ -42,7 +42,7 @@ public class MapPawnManager : MonoBehaviour
 	
 	void Update ()
     {
-		for(int i = 1; i < 20; i ++)
+		for(int i = 1; i < 110; i ++)
         {
             //初始化
             if (m_data.robots[i] == null)
@@ -88,9 +88,9 @@ public class MapPawnManager : MonoBehaviour
         {
             m_robotPawns[id].gameObject.name = "R" + id;
         }
-        else if(id >= 11 && id < 20)
+        else if(id >= 101 && id < 110)
         {
-            m_robotPawns[id].gameObject.name = "B" + (id - 10);
+            m_robotPawns[id].gameObject.name = "B" + (id - 100);
         }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Strip of nine cause-of-death tags under a Robot_Item; a death notice highlights the matching tag
-/// and HP rising above zero clears them all.
+/// and HP rising above zero, a revival or a new progress clears them all.
 /// </summary>
 public class RobotChangeHPData : MonoBehaviour {
 
@@ -44,6 +44,8 @@ public class RobotChangeHPData : MonoBehaviour {
         ResetColor();
 
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotDeathNotify, OnRobotDeathAck);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotResurgenceNotify, OnRobotResurgence);
+        ThreadPool.MainLoop.RegisterMessage(EventDef.GameProgressNotify, OnGameProgressNotify);
     }
 
     /// <summary>
