@@ -38,11 +38,7 @@ public class ServerConnection
         { EventDef.ContinuePrepare, typeof(ContinuePrepareEvent) },
     };
 
-    static ServerConnection()
-    {
-        ThreadPool.MainLoop.RegisterMessage(ProtoDef.DataSync, (Action<RecvProtoEvent>)OnDataSync);
-    }
-
+    DataManager m_data;
     string m_ip;
     int m_port;
     TcpClient m_client;
@@ -51,9 +47,12 @@ public class ServerConnection
 
     public void Connect(string ip, int port)
     {
+        // Taken here, on the main thread, so that the link's thread sets the same instance.
+        m_data = DataManager.Instance;
         m_ip = ip;
         m_port = port;
         Instance = this;
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.DataSync, (Action<RecvProtoEvent>)OnDataSync);
         new Thread(Run) { IsBackground = true }.Start();
     }
 
@@ -64,7 +63,7 @@ public class ServerConnection
         {
             m_client?.Close();
         }
-        DataManager.Instance.LoginStatus = STATUS.Disconnected;
+        m_data.LoginStatus = STATUS.Disconnected;
     }
 
     public void Send(string line)
@@ -97,7 +96,7 @@ public class ServerConnection
                         m_client = client;
                         m_writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
                     }
-                    DataManager.Instance.LoginStatus = STATUS.Connected;
+                    m_data.LoginStatus = STATUS.Connected;
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
@@ -116,7 +115,7 @@ public class ServerConnection
             {
                 return;
             }
-            DataManager.Instance.LoginStatus = STATUS.Disconnected;
+            m_data.LoginStatus = STATUS.Disconnected;
             Thread.Sleep(1000);
         }
     }

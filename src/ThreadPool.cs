@@ -3,5 +3,5 @@
 /// </summary>
 public class ThreadPool
 {
-    public static readonly MainLoop MainLoop = new MainLoop();
+    public static MainLoop MainLoop = new MainLoop();
 }
