@@ -45,7 +45,7 @@ public static class Scene
             s.btnIgonore = Grouped(s, "btnIgonore");
             s.btnPrepareIgonore = Grouped(s, "btnPrepareIgonore");
         });
-        Player.Build<NetInfo>("NetInfo", null, n => n.btn_NetInfo = Player.Build<SpriteBtn>("btn_NetInfo", n.transform).gameObject);
+        Player.Build<NetInfo>("NetInfoButton", null, n => n.btn_NetInfo = Player.Build<SpriteBtn>("btn_NetInfo", n.transform).gameObject);
         Player.Build<NetInfoTip>("NetInfoTipRed", null, t => t.teamid = 0);
         Player.Build<NetInfoTip>("NetInfoTipBlue", null, t => t.teamid = 1);
         MapWidget map = Player.Build<MapWidget>("MapWidget");

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using TMPro;
@@ -20,7 +22,6 @@ public sealed class Harness : IDisposable
 {
     TcpListener m_listener;
     TcpClient m_client;
-    StreamReader m_reader;
     StreamWriter m_writer;
     int m_mark;
 
@@ -31,11 +32,12 @@ public sealed class Harness : IDisposable
         ThreadPool.MainLoop = new MainLoop();
         m_listener = new TcpListener(IPAddress.Loopback, 0);
         m_listener.Start();
+        Port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
         Scene.Build("127.0.0.1", Port);
         Accept();
     }
 
-    public int Port => ((IPEndPoint)m_listener.LocalEndpoint).Port;
+    public int Port { get; }
 
     public void Accept()
     {
@@ -43,7 +45,6 @@ public sealed class Harness : IDisposable
         Until(() => accept.IsCompleted);
         m_client = accept.Result;
         m_client.ReceiveTimeout = 5000;
-        m_reader = new StreamReader(m_client.GetStream());
         m_writer = new StreamWriter(m_client.GetStream()) { AutoFlush = true, NewLine = "\n" };
         Until(Utility.IsConnectServer);
     }
@@ -62,12 +63,28 @@ public sealed class Harness : IDisposable
 
     public void Sync(string json) => Send(ProtoDef.DataSync + " " + json);
 
-    public string Command() => m_reader.ReadLine();
+    /// <summary>The next command the console sent, read without buffering ahead.</summary>
+    public string Command()
+    {
+        var bytes = new List<byte>();
+        for (int b = m_client.GetStream().ReadByte(); b != '\n'; b = m_client.GetStream().ReadByte())
+        {
+            Assert.True(b >= 0, "the console closed the link");
+            bytes.Add((byte)b);
+        }
+        return Encoding.UTF8.GetString(bytes.ToArray());
+    }
 
-    public void NoCommand()
+    /// <summary>The commands the console has sent and not yet been read.</summary>
+    public List<string> Commands()
     {
         Thread.Sleep(50);
-        Assert.Equal(0, m_client.Available);
+        var lines = new List<string>();
+        while (m_client.Available > 0)
+        {
+            lines.Add(Command());
+        }
+        return lines;
     }
 
     public void StopServer()

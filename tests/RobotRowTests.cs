@@ -30,7 +30,7 @@ public class RobotRowTests
         Assert.Equal("Confirm R8 Robot Defeat", Text("ConfirmBox/text_title"));
         Click("ConfirmBox/btn_cancel");
         Assert.False(Shown("ConfirmBox"));
-        console.NoCommand();
+        Assert.Empty(console.Commands());
 
         Click(Row + "R8/btn_kill");
         Click("ConfirmBox/btn_ok");
@@ -60,7 +60,7 @@ public class RobotRowTests
 
         Click(Row + "R3/btn_reset");
         Assert.False(Shown("ConfirmBox"));
-        console.NoCommand();
+        Assert.Empty(console.Commands());
     }
 
     [Fact]
