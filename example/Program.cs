@@ -22,6 +22,8 @@ new Thread(() =>
 
 while (true)
 {
+    Player.Frame(1f / 30);
+    Thread.Sleep(33);
     if (commands.TryTake(out string command))
     {
         string[] words = command.Trim().Split(' ', 3);
@@ -44,6 +46,4 @@ while (true)
             Console.WriteLine(e.Message);
         }
     }
-    Player.Frame(1f / 30);
-    Thread.Sleep(33);
 }
