@@ -72,9 +72,9 @@ public class ServerConnection
         {
             try
             {
-                m_writer.WriteLine(line);
+                m_writer?.WriteLine(line);
             }
-            catch (Exception e) when (e is IOException || e is NullReferenceException)
+            catch (IOException)
             {
                 Debug.Log("GM命令发送失败：" + line);
             }
