@@ -25,8 +25,6 @@ namespace UnityEngine
         public static void DestroyObject(Object obj) => Destroy(obj);
 
         public static Object Instantiate(Object original) => Player.Clone(original, null);
-        public static Object Instantiate(Object original, Transform parent) => Player.Clone(original, parent);
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Player.Clone(original, parent);
         public static T Instantiate<T>(T original) where T : Object => (T)Player.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Player.Clone(original, parent);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Player.Clone(original, parent);
@@ -133,8 +131,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Transform> m_children = new List<Transform>();
 
         public Transform parent { get => m_parent; set => SetParent(value); }
-        public int childCount => m_children.Count;
-        public Transform GetChild(int index) => m_children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

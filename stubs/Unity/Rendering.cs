@@ -12,17 +12,14 @@ namespace UnityEngine
         public Sprite(string name, Vector2 size) { this.name = name; this.size = size; }
     }
 
-    public class Renderer : Behaviour
-    {
-        public virtual Bounds bounds => new Bounds(transform.localPosition, Vector3.zero);
-    }
+    public class Renderer : Behaviour { }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
 
-        public override Bounds bounds => new Bounds(transform.localPosition,
+        public Bounds bounds => new Bounds(transform.localPosition,
             sprite == null ? Vector3.zero : Vector3.Scale(sprite.size, transform.lossyScale));
     }
 
