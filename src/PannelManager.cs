@@ -3,6 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Opens panels from their prefabs, each on top of the last; DestroyPannel closes the top one.
+/// A panel opened with mask lies on a mask, and a click on the mask closes that panel.
 /// </summary>
 public class PannelManager
 {
@@ -12,6 +13,12 @@ public class PannelManager
     {
         GameObject pannel = (GameObject)Object.Instantiate(Resources.Load(path));
         m_pannels.Push(pannel);
+        if (mask)
+        {
+            GameObject maskObject = new GameObject("mask");
+            maskObject.transform.SetParent(pannel.transform);
+            maskObject.AddComponent<ComplexBtn>().AddListener(() => Object.Destroy(pannel));
+        }
         return pannel;
     }
 

@@ -21,9 +21,14 @@ public class UIWidgetFactory
         PannelManager.CreatePannel(messageBoxPath, false).GetComponent<MessageBox>().SetMessage(msg, showTime);
     }
 
+    /// <summary>
+    /// The mask stays static: a click on it closes nothing, only the box's close button does.
+    /// </summary>
     public static void ShowMessageBoxStaticMask(string msg)
     {
-        PannelManager.CreatePannel(messageBoxPath, true).GetComponent<MessageBox>().SetMessage(msg);
+        GameObject box = PannelManager.CreatePannel(messageBoxPath, true);
+        box.transform.Find("mask").GetComponent<ComplexBtn>().SetIsAble(false);
+        box.GetComponent<MessageBox>().SetMessage(msg);
     }
 
     /// <summary>

@@ -40,6 +40,10 @@ public class EnvironmentTests
         Click("RunePanel/stop");
         Assert.Equal(new[] { "-rune 1 11", "-rune 2 11" }, console.Commands());
         Assert.Equal("已发送紧急停止请求", Text("MessageBox/text_msg"));
+
+        Click("RunePanel/mask");
+        Assert.False(Shown("RunePanel"));
+        Assert.True(Shown("MessageBox"));
     }
 
     [Fact]
@@ -136,6 +140,8 @@ public class EnvironmentTests
         Assert.Equal("<#00FF00FF>所有在线场地设备无异常</color><#FF0000FF> ,存在离线设备</color>", Text("EnvWidget/errorLabel"));
         console.Sync("""{"progress":5}""");
         Assert.Equal("场地道具离线，请及时处理", Text("MessageBox/text_msg"));
+        Click("MessageBox/mask");
+        Assert.True(Shown("MessageBox"));
         Click("MessageBox/btn_close");
         Frames(5);
         Assert.False(Shown("MessageBox"));

@@ -30,6 +30,9 @@ public class RobotRowTests
         Assert.Equal("Confirm R8 Robot Defeat", Text("ConfirmBox/text_title"));
         Click("ConfirmBox/btn_cancel");
         Assert.False(Shown("ConfirmBox"));
+        Click(Row + "R8/btn_kill");
+        Click("ConfirmBox/mask");
+        Assert.False(Shown("ConfirmBox"));
         Assert.Empty(console.Commands());
 
         Click(Row + "R8/btn_kill");
