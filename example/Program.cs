@@ -34,7 +34,11 @@ while (true)
                 case "click": Player.Click(words[1]); break;
                 case "hover": Player.Hover(words[1]); break;
                 case "type": Player.Type(words[1], words.Length > 2 ? words[2] : ""); break;
-                case "key": Player.Key(words[1] == "left" ? KeyCode.LeftArrow : KeyCode.RightArrow); break;
+                case "key":
+                    if (words[1] == "left") Player.Key(KeyCode.LeftArrow);
+                    else if (words[1] == "right") Player.Key(KeyCode.RightArrow);
+                    else Console.WriteLine("unknown key: " + words[1]);
+                    break;
                 case "show": Console.WriteLine(string.Join("\n", Player.Screen(words.Length > 1 ? words[1] : ""))); break;
                 case "quit": Player.Clear(); return 0;
                 case "": break;
