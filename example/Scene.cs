@@ -12,6 +12,7 @@ public static class Scene
             r.color_red = Color.red;
             r.color_blue = new Color(0.22f, 0.664f, 0.86f);
         });
+        row.robotbg.gameObject.SetActive(false);
         Player.Build<RobotChangeHPData>("RobotChangeHPData", row.transform, h =>
         {
             h.prefab_item = Player.Prefab<RobotChangeHPDataItem>("Tag").gameObject;
@@ -36,16 +37,22 @@ public static class Scene
         Player.Build<OutpostOpenSubPanel>("OutpostOpenSubPanel");
         Player.Build<MotoDoorItem>("MotoDoorItemLeft", null, d => { d.teamId = 1; d.envName = "左侧电动门"; });
         Player.Build<MotoDoorItem>("MotoDoorItemRight", null, d => { d.teamId = 2; d.envName = "右侧电动门"; });
-        Player.Build<FirePointWidget>("FirePointWidget1", null, f => f.firePointID = 1);
-        Player.Build<FirePointWidget>("FirePointWidget2", null, f => f.firePointID = 2);
+        Lit(Player.Build<FirePointWidget>("FirePointWidget1", null, f => f.firePointID = 1).btnControl);
+        Lit(Player.Build<FirePointWidget>("FirePointWidget2", null, f => f.firePointID = 2).btnControl);
         Player.Build<SentOffRobot>("SentOffRobot");
         Player.Build<SelfcheckExWidget>("SelfcheckExWidget", null, s =>
         {
-            s.btnContinue = Grouped(s, "btnContinue");
-            s.btnIgonore = Grouped(s, "btnIgonore");
-            s.btnPrepareIgonore = Grouped(s, "btnPrepareIgonore");
+            Transform popup = Child(s.transform, "m_exWidget");
+            s.m_exWidget = popup.gameObject;
+            s.ErrorTip = Player.Build<TextMeshPro>("ErrorTip", popup);
+            s.btnContinue = Grouped(popup, "btnContinue");
+            s.bt1 = Player.Build<TextMeshPro>("bt1", s.btnContinue.transform);
+            s.btnIgonore = Grouped(popup, "btnIgonore");
+            s.bt2 = Player.Build<TextMeshPro>("bt2", s.btnIgonore.transform);
+            s.btnPrepareIgonore = Grouped(popup, "btnPrepareIgonore");
+            s.bt3 = Player.Build<TextMeshPro>("bt3", s.btnPrepareIgonore.transform);
         });
-        Player.Build<NetInfo>("NetInfoButton", null, n => n.btn_NetInfo = Player.Build<SpriteBtn>("btn_NetInfo", n.transform).gameObject);
+        Player.Build<NetInfo>("NetInfoButton", null, n => n.btn_NetInfo = Lit(Player.Build<SpriteBtn>("btn_NetInfo", n.transform)).gameObject);
         Player.Build<NetInfoTip>("NetInfoTipRed", null, t => t.teamid = 0);
         Player.Build<NetInfoTip>("NetInfoTipBlue", null, t => t.teamid = 1);
         MapWidget map = Player.Build<MapWidget>("MapWidget");
@@ -92,7 +99,7 @@ public static class Scene
         }
 
         Player.Build<PowerPlot>("PowerPlot", Template<PowerSubPanel>("Prefabs/PowerSubPanel/PowerSubpanel"));
-        Template<SubPannelFirePointWidget>("Prefabs/PannelWidget/SubPannelFirePoint");
+        Lit(Template<SubPannelFirePointWidget>("Prefabs/PannelWidget/SubPannelFirePoint").GetComponent<SubPannelFirePointWidget>().BtnReturn);
         Template<MessageBox>("Prefabs/MessageBox/MessageBox");
         Template<ConfirmBox>("Prefabs/ConfirmBox/ConfirmBox");
     }
@@ -129,10 +136,21 @@ public static class Scene
     }
 
     /// <summary>A button under a parent of its own, as SelfcheckExWidget shows and hides them.</summary>
-    static ComplexBtn Grouped(Component widget, string name)
+    static ComplexBtn Grouped(Transform popup, string name)
     {
-        var group = new GameObject(name + "Group");
-        group.transform.SetParent(widget.transform);
-        return Player.Build<ComplexBtn>(name, group.transform);
+        return Player.Build<ComplexBtn>(name, Child(popup, name + "Group"));
+    }
+
+    /// <summary>A sprite button's Inspector values: it grows and lights up under the pointer and
+    /// shrinks and darkens while pressed.</summary>
+    static SpriteBtn Lit(SpriteBtn button)
+    {
+        button.isTransScale = true;
+        button.maxScale = 1.1f;
+        button.minScale = 0.9f;
+        button.color_Highlight = Color.yellow;
+        button.color_Pressed = Color.gray;
+        button.sprite.sprite = new Sprite(button.name);
+        return button;
     }
 }

@@ -18,6 +18,7 @@ public class RobotRowTests
         Assert.Equal(1.5f, Get<SpriteRenderer>(Row + "R3/robot_hp_slider").transform.localScale.x);
         Assert.Equal("Online", Text(Row + "R3/robot_connection_state"));
         Assert.Equal("B3", Text(Row + "B3/robot_id"));
+        Assert.Equal(new[] { Row + "R7/robotbg [robot_guard]" }, Player.Screen(Row + "R7/robotbg"));
     }
 
     [Fact]

@@ -31,13 +31,13 @@ public class WidgetTests
     {
         using var console = new Harness();
         console.Sync("""{"progress":3}""");
-        Assert.Equal("自检异常，是否暂停", Text("SelfcheckExWidget/ErrorTip"));
-        Click("SelfcheckExWidget/btnContinueGroup/btnContinue");
+        Assert.Equal("自检异常，是否暂停", Text("SelfcheckExWidget/m_exWidget/ErrorTip"));
+        Click("SelfcheckExWidget/m_exWidget/btnContinueGroup/btnContinue");
         Assert.Equal("-pause", console.Command());
-        Click("SelfcheckExWidget/btnIgonoreGroup/btnIgonore");
+        Click("SelfcheckExWidget/m_exWidget/btnIgonoreGroup/btnIgonore");
         Assert.Equal("-resume", console.Command());
         Frames(5);
-        Assert.Throws<ArgumentException>(() => Player.Find("SelfcheckExWidget/m_exWidget"));
+        Assert.Empty(Player.Screen("SelfcheckExWidget"));
 
         console.Send(ProtoDef.LineupWarning + """ {"IsFirstGame":1}""");
         Assert.Equal("首局机器人阵容须满足以下要求：英雄+步兵+哨兵>=2", Text("SelfcheckExWidget/lineUpError"));
@@ -50,14 +50,14 @@ public class WidgetTests
     {
         using var console = new Harness();
         console.Sync("""{"progress":2,"leftTime":20}""");
-        Assert.Equal("请确保场内清场完毕", Text("SelfcheckExWidget/ErrorTip"));
-        Assert.Throws<ArgumentException>(() => Player.Find("SelfcheckExWidget/btnContinueGroup"));
+        Assert.Equal("请确保场内清场完毕", Text("SelfcheckExWidget/m_exWidget/ErrorTip"));
+        Assert.Throws<ArgumentException>(() => Player.Find("SelfcheckExWidget/m_exWidget/btnContinueGroup"));
 
         console.Sync("""{"leftTime":8}""");
         console.Sync("""{"isPaused":true}""");
         Assert.Equal(new[] { "-pause" }, console.Commands().Distinct());
-        Assert.Equal("恢复", Text("SelfcheckExWidget/bt3"));
-        Click("SelfcheckExWidget/btnPrepareIgonoreGroup/btnPrepareIgonore");
+        Assert.Equal("恢复", Text("SelfcheckExWidget/m_exWidget/btnPrepareIgonoreGroup/btnPrepareIgonore/bt3"));
+        Click("SelfcheckExWidget/m_exWidget/btnPrepareIgonoreGroup/btnPrepareIgonore");
         Assert.Equal("-resume", console.Command());
     }
 

@@ -305,7 +305,8 @@ namespace UnityEngine
         }
 
         /// <summary>What is on screen, one line each: texts, sprites, images, graph series, cameras
-        /// and buttons of every active object whose path starts with the prefix.</summary>
+        /// and buttons of every active object whose path starts with the prefix. A text or sprite
+        /// not in white shows its colour, a sprite not at scale 1 its scale.</summary>
         public static List<string> Screen(string prefix = "")
         {
             var lines = new List<string>();
@@ -323,7 +324,8 @@ namespace UnityEngine
                 {
                     if (c is Behaviour be && !be.enabled) continue;
                     if (c is TextMeshPro text) lines.Add($"{path}: {text.text}" + (text.color.Equals(Color.white) ? "" : $" <{text.color}>"));
-                    else if (c is SpriteRenderer sr && sr.sprite != null) lines.Add($"{path} [{sr.sprite.name}]");
+                    else if (c is SpriteRenderer sr && sr.sprite != null)
+                        lines.Add($"{path} [{sr.sprite.name}]" + (sr.color.Equals(Color.white) ? "" : $" <{sr.color}>") + (sr.transform.localScale.x == 1 ? "" : $" x{sr.transform.localScale.x:0.##}"));
                     else if (c is Image img && img.sprite != null) lines.Add($"{path} [{img.sprite.name} {img.fillAmount:0.##}]");
                     else if (c is TMP_InputField input) lines.Add($"{path} [input: {input.text}]");
                     else if (c is Camera cam) lines.Add($"{path} [camera on display {cam.targetDisplay}]");
