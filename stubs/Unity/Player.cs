@@ -323,9 +323,9 @@ namespace UnityEngine
                 foreach (Component c in go.m_components)
                 {
                     if (c is Behaviour be && !be.enabled) continue;
-                    if (c is TextMeshPro text) lines.Add($"{path}: {text.text}" + (text.color.Equals(Color.white) ? "" : $" <{text.color}>"));
+                    if (c is TextMeshPro text) lines.Add($"{path}: {text.text}" + Tint(text.color));
                     else if (c is SpriteRenderer sr && sr.sprite != null)
-                        lines.Add($"{path} [{sr.sprite.name}]" + (sr.color.Equals(Color.white) ? "" : $" <{sr.color}>") + (sr.transform.localScale.x == 1 ? "" : $" x{sr.transform.localScale.x:0.##}"));
+                        lines.Add($"{path} [{sr.sprite.name}]" + Tint(sr.color) + (sr.transform.localScale.x == 1 ? "" : $" x{sr.transform.localScale.x:0.##}"));
                     else if (c is Image img && img.sprite != null) lines.Add($"{path} [{img.sprite.name} {img.fillAmount:0.##}]");
                     else if (c is TMP_InputField input) lines.Add($"{path} [input: {input.text}]");
                     else if (c is Camera cam) lines.Add($"{path} [camera on display {cam.targetDisplay}]");
@@ -337,5 +337,7 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.m_children.ToArray()) List(child.gameObject, prefix, lines);
         }
+
+        static string Tint(Color color) => color.Equals(Color.white) ? "" : $" <{color}>";
     }
 }
