@@ -82,34 +82,46 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>Children play at their place on the sequence's timeline; one appended to an idle
-    /// sequence starts at once.</summary>
+    /// <summary>Children play at their place on the sequence's timeline. The sequence starts at
+    /// the first step after its creation and completes at the end of its last child, an empty one
+    /// at once; once started it takes no more children.</summary>
     public sealed class Sequence : Tween
     {
         readonly List<(float at, Tween tween)> m_children = new List<(float, Tween)>();
         float m_end;
+        bool m_started;
 
-        internal Sequence() { m_loops = -1; }
+        internal Sequence() { }
 
         public Sequence Append(Tween t) => Insert(m_end, t);
 
         public Sequence Insert(float atPosition, Tween t)
         {
+            if (m_started || m_killed)
+            {
+                Debug.Log("DOTween: the sequence has started or is killed, it takes no more tweens");
+                return this;
+            }
             DOTween.s_active.Remove(t);
-            float at = Math.Max(atPosition, m_elapsed);
-            m_children.Add((at, t));
-            m_end = Math.Max(m_end, at + t.m_duration * Math.Max(t.m_loops, 1));
+            m_children.Add((atPosition, t));
+            m_end = Math.Max(m_end, atPosition + t.m_duration * Math.Max(t.m_loops, 1));
             return this;
         }
 
         internal override void Step(float dt)
         {
+            m_started = true;
             m_elapsed += dt;
             foreach (var (at, tween) in m_children.ToArray())
             {
                 if (m_elapsed <= at) continue;
                 tween.GoTo(m_elapsed - at);
                 if (tween.m_complete) m_children.Remove((at, tween));
+            }
+            if (m_elapsed >= m_end)
+            {
+                m_complete = true;
+                if (m_autoKill) m_killed = true;
             }
         }
 
