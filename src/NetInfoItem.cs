@@ -60,8 +60,8 @@ public class NetInfoItem : MonoBehaviour
         {
             return;
         }
-        // Disconnected robots show dashes in white instead of stale figures.
-        if (!data.robots[robot_id].robotStatus.connState)
+        // Robots with no data or disconnected show dashes in white instead of stale figures.
+        if (data.robots[robot_id] == null || !data.robots[robot_id].robotStatus.connState)
         {
             Clear();
             return;

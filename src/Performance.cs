@@ -35,8 +35,8 @@ public class Performance : MonoBehaviour
 	
 	void Update ()
     {
-        // Only null data is guarded; at least three entries and a non-null robot are assumed.
-        if (m_data.robots[1].performance.data != null)
+        // A robot with no data or no performance data is skipped; three entries are assumed.
+        if (m_data.robots[1] != null && m_data.robots[1].performance.data != null)
         {
             // Each type name arrives Base64 encoded and is decoded as GB2312 text, joined by two
             // spaces.
@@ -44,44 +44,44 @@ public class Performance : MonoBehaviour
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[1].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[3].performance.data != null)
+        if (m_data.robots[3] != null && m_data.robots[3].performance.data != null)
         {
             r3.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[3].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[3].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[3].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[4].performance.data != null)
+        if (m_data.robots[4] != null && m_data.robots[4].performance.data != null)
         {
             r4.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[4].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[4].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[4].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[5].performance.data != null)
+        if (m_data.robots[5] != null && m_data.robots[5].performance.data != null)
         {
             r5.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[5].performance.data[0].性能类型 )+ "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[5].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[5].performance.data[2].性能类型);
         }
 
         // Blue robots use ids offset by 100, matching the network panel.
-        if (m_data.robots[101].performance.data != null)
+        if (m_data.robots[101] != null && m_data.robots[101].performance.data != null)
         {
             b1.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[101].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[101].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[101].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[103].performance.data != null)
+        if (m_data.robots[103] != null && m_data.robots[103].performance.data != null)
         {
             b3.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[103].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[103].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[103].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[104].performance.data != null)
+        if (m_data.robots[104] != null && m_data.robots[104].performance.data != null)
         {
             b4.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[104].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[104].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[104].performance.data[2].性能类型);
         }
 
-        if (m_data.robots[105].performance.data != null)
+        if (m_data.robots[105] != null && m_data.robots[105].performance.data != null)
         {
             b5.text = UserIDConvertor.GetGB2312FromBase64(m_data.robots[105].performance.data[0].性能类型) + "  " + UserIDConvertor.GetGB2312FromBase64(m_data.robots[105].performance.data[1].性能类型) + "  "
                 + UserIDConvertor.GetGB2312FromBase64(m_data.robots[105].performance.data[2].性能类型);

@@ -41,7 +41,7 @@ public class PowerPlot : MonoBehaviour
     {
         m_powerSeries.pointValues.Clear();
         m_threasholdSeries.pointValues.Clear();
-        if (m_data.robots[robotID].robotPower == null)
+        if (m_data.robots[robotID] == null || m_data.robots[robotID].robotPower == null)
             return;
         // The threshold line comes from DataManager's series, not from powerThreashold directly.
         m_threasholdSeries.pointValues.AddRange(m_data.powerThreashlodSeries);

@@ -130,11 +130,15 @@ public class Robot_Item : MonoBehaviour
     }
 
     /// <summary>
-    /// Every Update method indexes m_data.robots[m_robotID] without a null check, so the row must
-    /// not update before SetRobotID points it at a populated entry.
+    /// Every Update method indexes m_data.robots[m_robotID], so the row stays as it is while that
+    /// entry has no data.
     /// </summary>
     private void Update()
     {
+        if (m_data.robots[m_robotID] == null)
+        {
+            return;
+        }
         UpdateRobotType();
         UpdateRobotHP();
         UpdateRobotExp();

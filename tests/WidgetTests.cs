@@ -76,6 +76,9 @@ public class WidgetTests
         Assert.Equal("-", Text("NetInfo/Blue/Grid/NetInfoItem/Delay"));
         Assert.Equal("R1\r\n", Text("NetInfoTipRed/WifiTip"));
         Assert.Equal("", Text("NetInfoTipBlue/WifiTip"));
+
+        console.Sync("""{"robots":{"1":null}}""");
+        Assert.Equal("-", Text("NetInfo/Red/Grid/NetInfoItem/Delay"));
     }
 
     [Fact]
@@ -112,6 +115,10 @@ public class WidgetTests
         Assert.Equal("自动底盘  爆发优先  冷却优先", Text("Performance/r1"));
         Assert.Equal("自动底盘", Text("MainUI/robotGrid/R1/P_Chassis"));
         Assert.Equal(Color.yellow, Get<TextMeshPro>("MainUI/robotGrid/R1/P_Chassis").color);
+
+        console.Sync("""{"robots":{"1":null}}""");
+        console.Send(ProtoDef.S2C_性能体系_Notify_数据 + " " + JsonConvert.SerializeObject(new { clientid = 103, data }));
+        Assert.Equal("自动底盘  爆发优先  冷却优先", Text("Performance/b3"));
     }
 
     [Fact]
