@@ -36,8 +36,8 @@ public class SpriteBtn : MonoBehaviour {
 
         if (isTransScale)
         {
-            // One sequence is reused, so each hover or press appends another tween instead of
-            // replacing the last.
+            // A sequence takes no more tweens once it has started, so each hover or press below
+            // plays in a new one.
             seq = DOTween.Sequence();
             //btn sprite
             if (sprite != null)
@@ -81,6 +81,7 @@ public class SpriteBtn : MonoBehaviour {
         bEnter = true;
         if (isTransScale)
         {
+            seq = DOTween.Sequence();
             if (sprite != null)
             {
                 seq.Append(sprite.transform.DOScale(maxScale, transSpeed).SetEase(Ease.Linear));
@@ -102,6 +103,7 @@ public class SpriteBtn : MonoBehaviour {
         bEnter = false;
         if (isTransScale)
         {
+            seq = DOTween.Sequence();
 
             if (sprite != null)
             {
@@ -122,6 +124,7 @@ public class SpriteBtn : MonoBehaviour {
     {
         if (isTransScale)
         {
+            seq = DOTween.Sequence();
             if (sprite != null)
             {
                 seq.Append(sprite.transform.DOScale(minScale, transSpeed).SetEase(Ease.Linear));
@@ -142,6 +145,7 @@ public class SpriteBtn : MonoBehaviour {
         // OnMouseExit has already reset it.
         if (bEnter && isTransScale)
         {
+            seq = DOTween.Sequence();
             if (sprite != null)
             {
                 seq.Append(sprite.transform.DOScale(maxScale, transSpeed)).SetEase(Ease.Linear);

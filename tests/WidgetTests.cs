@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
@@ -192,18 +193,28 @@ public class WidgetTests
         button.AddListener(() => clicks += 1);
         button.AddListener(() => clicks += 10);
         Player.Frame();
+        TextWriter stdout = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Player.Hover("Button");
+            Frames(3);
+            Assert.InRange(button.sprite.transform.localScale.x, 1.2f, 1.4f);
+            Frames(5);
+            Assert.Equal(1.5f, button.sprite.transform.localScale.x);
+            Player.Hover("ScenceControl");
+            Frames(8);
+            Assert.Equal(1f, button.sprite.transform.localScale.x);
 
-        Player.Hover("Button");
-        Frames(3);
-        Assert.InRange(button.sprite.transform.localScale.x, 1.2f, 1.4f);
-        Frames(5);
-        Assert.Equal(1.5f, button.sprite.transform.localScale.x);
-        Player.Hover("ScenceControl");
-        Frames(8);
-        Assert.Equal(1f, button.sprite.transform.localScale.x);
-
-        Player.Click("Button");
-        Assert.Equal(11, clicks);
+            Player.Click("Button");
+            Assert.Equal(11, clicks);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+        Assert.DoesNotContain("no more tweens", log.ToString());
     }
 
     [Fact]
