@@ -61,6 +61,11 @@ public class OutpostDevice : MonoBehaviour
     }
     void UpdateSpinSpeed()
     {
+        // While offline the label keeps the "--" placeholder written by ClearUIData.
+        if (m_connect != 1)
+        {
+            return;
+        }
         // Formats with one decimal, so a ratio of 0.5 shows as "0.5".
         SpinSpeedRadio.text = m_data.outpostDevStatus[(int)outpostindex].spin_speed_ratio.ToString("F1");
     }

@@ -56,6 +56,7 @@ public class RuneItem : MonoBehaviour
         // Resetting the cached values makes the change checks repaint once the rune reconnects.
         m_round = 0;
         m_state = 0;
+        m_time = 0;
         round.text = "点亮灯臂数：0";
         state.text = "不可激活";
         timedown.text = string.Empty;
@@ -125,6 +126,8 @@ public class RuneItem : MonoBehaviour
             {
                 timedown.text = string.Empty;
             }
+            // Reset so the countdown repaints when the activated state returns.
+            m_time = 0;
             return;
         }
 
