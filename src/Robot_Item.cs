@@ -443,13 +443,13 @@ public class Robot_Item : MonoBehaviour
         if (m_murderid == m_data.robots[m_robotID].murderId)
             return;
         m_murderid = m_data.robots[m_robotID].murderId;
-        // A murderId of 0 or less is shown as unknown; below 10 is red (R id), otherwise blue (B
+        // A murderId of 0 or less is shown as unknown; below 12 is red (R id), otherwise blue (B
         // id - 100).
         if(m_murderid <= 0)
         {
             robot_muderer.text = "K: UNK";
         }
-        else if(m_murderid < 10)
+        else if(m_murderid < 12)
         {
             robot_muderer.text = "Killer:R" + m_murderid;
         }
