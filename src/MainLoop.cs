@@ -31,6 +31,17 @@ public class MainLoop
         m_handlers.Remove(id);
     }
 
+    /// <summary>
+    /// Removes one handler of an id; the others stay.
+    /// </summary>
+    public void RemoveMessage(int id, Delegate handler)
+    {
+        if (m_handlers.ContainsKey(id))
+        {
+            m_handlers[id].Remove(handler);
+        }
+    }
+
     public void SendMessage(BaseEvent ev)
     {
         if (!m_handlers.ContainsKey(ev.id))

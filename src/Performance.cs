@@ -26,6 +26,11 @@ public class Performance : MonoBehaviour
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.S2C_性能体系_Notify_数据, OnPerformanceSync);
     }
 
+    void OnDestroy()
+    {
+        ThreadPool.MainLoop.RemoveMessage(ProtoDef.S2C_性能体系_Notify_数据, OnPerformanceSync);
+    }
+
     private void OnPerformanceSync(RecvProtoEvent ev)
     {
         S2C_性能体系_Notify_数据 data = (S2C_性能体系_Notify_数据)ev.proto;

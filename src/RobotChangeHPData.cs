@@ -73,6 +73,13 @@ public class RobotChangeHPData : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        ThreadPool.MainLoop.RemoveMessage(ProtoDef.RobotDeathNotify, OnRobotDeathAck);
+        ThreadPool.MainLoop.RemoveMessage(ProtoDef.RobotResurgenceNotify, OnRobotResurgence);
+        ThreadPool.MainLoop.RemoveMessage(EventDef.GameProgressNotify, OnGameProgressNotify);
+    }
+
     void CreateItems()
     {
         items_obj = new GameObject[9];

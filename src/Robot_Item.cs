@@ -1055,6 +1055,11 @@ public class Robot_Item : MonoBehaviour
         m_mainUI.m_judgeWidget = null;
     }
 
+    void OnDestroy()
+    {
+        ThreadPool.MainLoop.RemoveMessage(ProtoDef.RobotResurgenceNotify, OnRobotResurgenceNotify);
+    }
+
     private void OnRobotResurgenceNotify(RecvProtoEvent ev)
     {
         if (((RobotResurgenceNotify)ev.proto).robotId == m_robotID)
