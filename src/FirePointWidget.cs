@@ -105,7 +105,7 @@ class FirePointWidget : MonoBehaviour
     {
         if (currentRobotID != m_data.firePointStatus[firePointID].curRobot)
         {
-            currentRobotID = (int)m_data.firePointStatus[firePointID].curRobot;
+            currentRobotID = m_data.firePointStatus[firePointID].curRobot;
             // Red ids 1 to 11 show as R<id>; blue ids 101 to 199 show as B<id-100>, e.g. 103 shows
             // "B3". Anything else, including 0, clears the label.
             if (currentRobotID >= 1 && currentRobotID < 12)

@@ -78,7 +78,7 @@ public class MapPawnManager : MonoBehaviour
 
     private void CreatePawn(int id)
     {
-        GameObject temp = (GameObject)Object.Instantiate(prefabPawn,this.transform);
+        GameObject temp = Object.Instantiate(prefabPawn,this.transform);
         m_robotPawns[id] = temp.GetComponent<MapPawn>();
 
         m_robotPawns[id].InitMapRobot(id);

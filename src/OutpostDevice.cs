@@ -126,7 +126,7 @@ public class OutpostDevice : MonoBehaviour
 
     void UpdateConnectState()
     {
-        m_connect = (int)m_data.outpostDevStatus[(int)outpostindex].online;
+        m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
         if (m_connect == 1)
         {

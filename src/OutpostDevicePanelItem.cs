@@ -143,7 +143,7 @@ public class OutpostDevicePanelItem : MonoBehaviour
 
     void UpdateConnectState()
     {
-        m_connect = (int)m_data.outpostDevStatus[(int)outpostindex].online;
+        m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
         if (m_connect == 1)
         {

@@ -105,31 +105,31 @@ public class RobotChangeHPData : MonoBehaviour {
         {
             // Both time-out and enemy hits highlight ATK at index 0; causes not listed leave every
             // tag as it was.
-            case (int)(RuleData.CAUSE_OF_DEATH.OUT_TIME):
+            case (int)RuleData.CAUSE_OF_DEATH.OUT_TIME:
                 items_script[0].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.ENEMY_SHOOTED):
+            case (int)RuleData.CAUSE_OF_DEATH.ENEMY_SHOOTED:
                 items_script[0].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.ENEMY_COLLIDED):
+            case (int)RuleData.CAUSE_OF_DEATH.ENEMY_COLLIDED:
                 items_script[7].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.EXCEED_LIFE_LIMIT):
+            case (int)RuleData.CAUSE_OF_DEATH.EXCEED_LIFE_LIMIT:
                 items_script[6].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.EXCEED_POWER_LIMIT):
+            case (int)RuleData.CAUSE_OF_DEATH.EXCEED_POWER_LIMIT:
                 items_script[1].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.EXCEED_TEMPERATURE_LIMIT):
+            case (int)RuleData.CAUSE_OF_DEATH.EXCEED_TEMPERATURE_LIMIT:
                 items_script[2].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.EXCEED_EXCESS_SPEED_LIMIT):
+            case (int)RuleData.CAUSE_OF_DEATH.EXCEED_EXCESS_SPEED_LIMIT:
                 items_script[3].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.PATRO_CAR_STAY):
+            case (int)RuleData.CAUSE_OF_DEATH.PATRO_CAR_STAY:
                 items_script[4].SetColor(highLight);
                 break;
-            case (int)(RuleData.CAUSE_OF_DEATH.COMM_SHILED):
+            case (int)RuleData.CAUSE_OF_DEATH.COMM_SHILED:
                 items_script[8].SetColor(highLight);
                 break;
         }

@@ -170,8 +170,8 @@ public class Robot_Item : MonoBehaviour
     /// </summary>
     private void UpdataCheckInStats()
     {
-        if (m_data.robots[m_robotID].type == ((int)(HeroRobotLaunchConfig.RobotType.S_OUTPOST))
-            || m_data.robots[m_robotID].type == ((int)(HeroRobotLaunchConfig.RobotType.BASIC)))
+        if (m_data.robots[m_robotID].type == (int)HeroRobotLaunchConfig.RobotType.S_OUTPOST
+            || m_data.robots[m_robotID].type == (int)HeroRobotLaunchConfig.RobotType.BASIC)
         {
             CheckInStatus.text = string.Empty;
             return;
@@ -206,8 +206,8 @@ public class Robot_Item : MonoBehaviour
 
     private void UpdataRFID()
     {
-        if (m_data.robots[m_robotID].type != ((int)(HeroRobotLaunchConfig.RobotType.INFANTRY)) && m_data.robots[m_robotID].type == ((int)(HeroRobotLaunchConfig.RobotType.HERO))
-            && m_data.robots[m_robotID].type != ((int)(HeroRobotLaunchConfig.RobotType.ENGINEER)) && m_data.robots[m_robotID].type == ((int)(HeroRobotLaunchConfig.RobotType.STANDARD)))
+        if (m_data.robots[m_robotID].type != (int)HeroRobotLaunchConfig.RobotType.INFANTRY && m_data.robots[m_robotID].type == (int)HeroRobotLaunchConfig.RobotType.HERO
+            && m_data.robots[m_robotID].type != (int)HeroRobotLaunchConfig.RobotType.ENGINEER && m_data.robots[m_robotID].type == (int)HeroRobotLaunchConfig.RobotType.STANDARD)
         {
             RFIDDect.text = string.Empty;
             RFIDDect.color = Color.white;
@@ -314,55 +314,55 @@ public class Robot_Item : MonoBehaviour
         m_robotType = m_data.robots[m_robotID].type;
         switch (m_robotType)
         {
-            case ((int)(HeroRobotLaunchConfig.RobotType.HERO)):
+            case (int)HeroRobotLaunchConfig.RobotType.HERO:
                 robot_name.text = "英雄";
                 robot_exp.enabled = true;
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.ENGINEER)):
+            case (int)HeroRobotLaunchConfig.RobotType.ENGINEER:
                 robot_name.text = "工程";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.STANDARD)):
+            case (int)HeroRobotLaunchConfig.RobotType.STANDARD:
                 robot_name.text = "哨兵";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.AIRPLANE)):
+            case (int)HeroRobotLaunchConfig.RobotType.AIRPLANE:
                 robot_name.text = "无人机";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.BASIC)):
+            case (int)HeroRobotLaunchConfig.RobotType.BASIC:
                 robot_name.text = "基地";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.INFANTRY)):
+            case (int)HeroRobotLaunchConfig.RobotType.INFANTRY:
                 robot_name.text = "步兵";
                 robot_exp.enabled = true;
                 robot_level.enabled = true;
                 client_connection.gameObject.SetActive(true);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.S_FIRE)):
+            case (int)HeroRobotLaunchConfig.RobotType.S_FIRE:
                 robot_name.text = "发射井";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.S_GUARD)):
+            case (int)HeroRobotLaunchConfig.RobotType.S_GUARD:
                 robot_name.text = "雷达";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
                 client_connection.gameObject.SetActive(false);
                 break;
-            case ((int)(HeroRobotLaunchConfig.RobotType.S_OUTPOST)):
+            case (int)HeroRobotLaunchConfig.RobotType.S_OUTPOST:
                 robot_name.text = "  前哨站";
                 robot_exp.enabled = false;
                 robot_level.enabled = false;
@@ -837,12 +837,12 @@ public class Robot_Item : MonoBehaviour
 
     void UpdateGuard()
     {//机器人为哨兵时检测哨兵是否状态
-        if (m_robotID != (int)HeroRobotLaunchConfig.S_GUARD_RED && m_robotID != (int)HeroRobotLaunchConfig.S_GUARD_BLUE)
+        if (m_robotID != HeroRobotLaunchConfig.S_GUARD_RED && m_robotID != HeroRobotLaunchConfig.S_GUARD_BLUE)
         {
             CheckPatrolArea.text = string.Empty;
             return;
         }
-        if (m_robotID == (int)HeroRobotLaunchConfig.S_GUARD_RED)
+        if (m_robotID == HeroRobotLaunchConfig.S_GUARD_RED)
         {
             UpdatePatrolAreaStatus(TeamID.Red);
         }
@@ -922,11 +922,11 @@ public class Robot_Item : MonoBehaviour
             UIWidgetFactory.ShowMessageBox(("未连接服务器"));
             return;
         }
-        if (m_robotID == (int)HeroRobotLaunchConfig.AIRPLANE_RED)
+        if (m_robotID == HeroRobotLaunchConfig.AIRPLANE_RED)
         {
             GMWidget.SendGMComment("-airportnotcan {0}", (int)HeroRobotLaunchConfig.AirPlanePayLoad.FIRE_A);
         }
-        if (m_robotID == (int)HeroRobotLaunchConfig.AIRPLANE_BLUE)
+        if (m_robotID == HeroRobotLaunchConfig.AIRPLANE_BLUE)
         {
             GMWidget.SendGMComment("-airportnotcan {0}", (int)HeroRobotLaunchConfig.AirPlanePayLoad.FIRE_B);
         }
@@ -981,7 +981,7 @@ public class Robot_Item : MonoBehaviour
         }
 
         // A robot already sent off for exceeding the life limit cannot be defeated a second time.
-        if (m_data.robots[m_robotID].curhp<=0 && m_data.robots[m_robotID].robotStatus.deathSubState==((int)(RuleData.CAUSE_OF_DEATH.EXCEED_LIFE_LIMIT)))
+        if (m_data.robots[m_robotID].curhp<=0 && m_data.robots[m_robotID].robotStatus.deathSubState==(int)RuleData.CAUSE_OF_DEATH.EXCEED_LIFE_LIMIT)
         {
             UIWidgetFactory.ShowMessageBox("该机器人已被罚下");
             return;
@@ -1004,7 +1004,7 @@ public class Robot_Item : MonoBehaviour
     /// </summary>
     bool CheckException()
     {
-        if (m_data.progress == ((int)(HeroRobotLaunchConfig.GameProgress.NOT_STARTED)))
+        if (m_data.progress == (int)HeroRobotLaunchConfig.GameProgress.NOT_STARTED)
         {
             UIWidgetFactory.ShowMessageBox("Server not connected");
             return true;

@@ -89,7 +89,7 @@ public class SapperRecoverSet : MonoBehaviour
 
     void OnRecoverCardException(RecvProtoEvent ev)
     {
-        ExceptionRecoverCardData data = (ExceptionRecoverCardData)(ev.proto);
+        ExceptionRecoverCardData data = (ExceptionRecoverCardData)ev.proto;
         // Warnings for the other team are ignored.
         if(data.teamid == teamid)
         {
