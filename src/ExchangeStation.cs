@@ -72,11 +72,6 @@ public class ExchangeStation : MonoBehaviour
 
     private void UpdateError()
     {
-        string tmpName = "";
-        if (userid == 1)
-            tmpName = "红";
-        else
-            tmpName = "蓝";
         string info = string.Empty;
         if (m_data.exchangeInfoPro[userid] == null)
         { return; }
@@ -171,55 +166,54 @@ public class ExchangeStation : MonoBehaviour
             return;
         }
         string info = string.Empty;
-        var tempIndex = userid;
-        if (m_data.exchangeInfoPro[tempIndex].ArmErrorCode != 0)
+        if (m_data.exchangeInfoPro[userid].ArmErrorCode != 0)
         {
-            info += "[机械臂:Err" + m_data.exchangeInfoPro[tempIndex].ArmErrorCode + "]";
+            info += "[机械臂:Err" + m_data.exchangeInfoPro[userid].ArmErrorCode + "]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].RfidErrorCode == (int)ExchangeRfidStatus.offline)
+        if (m_data.exchangeInfoPro[userid].RfidErrorCode == (int)ExchangeRfidStatus.offline)
         {
             info += "  [RFID状态: 离线]";
         }
-        else if (m_data.exchangeInfoPro[tempIndex].RfidErrorCode == (int)ExchangeRfidStatus.no_card)
+        else if (m_data.exchangeInfoPro[userid].RfidErrorCode == (int)ExchangeRfidStatus.no_card)
         {
             info += "  [RFID状态: 非矿石卡]";
         }
-        else if (m_data.exchangeInfoPro[tempIndex].RfidErrorCode == (int)ExchangeRfidStatus.exchanged)
+        else if (m_data.exchangeInfoPro[userid].RfidErrorCode == (int)ExchangeRfidStatus.exchanged)
         {
             info += "  [RFID状态: 矿石被兑换]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].RunningState == (int)Exchange2023ActionStatus.exchange ||
-          m_data.exchangeInfoPro[tempIndex].RunningState == (int)Exchange2023ActionStatus.inward ||
-          m_data.exchangeInfoPro[tempIndex].RunningState == (int)Exchange2023ActionStatus.clear ||
-          m_data.exchangeInfoPro[tempIndex].RunningState == (int)Exchange2023ActionStatus.reset)
+        if (m_data.exchangeInfoPro[userid].RunningState == (int)Exchange2023ActionStatus.exchange ||
+          m_data.exchangeInfoPro[userid].RunningState == (int)Exchange2023ActionStatus.inward ||
+          m_data.exchangeInfoPro[userid].RunningState == (int)Exchange2023ActionStatus.clear ||
+          m_data.exchangeInfoPro[userid].RunningState == (int)Exchange2023ActionStatus.reset)
         {
-            if (m_data.exchangeInfoPro[tempIndex].status_durtion_time >= 10f)
+            if (m_data.exchangeInfoPro[userid].status_durtion_time >= 10f)
             {
                 info += "  [动作执行时长: 大于10秒]";
             }
         }
-        int cmpValue = m_data.exchangeInfoPro[tempIndex].TempAlertVal;
-        if (m_data.exchangeInfoPro[tempIndex].TempRmMotorRoll > cmpValue)
+        int cmpValue = m_data.exchangeInfoPro[userid].TempAlertVal;
+        if (m_data.exchangeInfoPro[userid].TempRmMotorRoll > cmpValue)
         {
             info += "  [Roll轴电机温度过热]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].TempRmMotorPitch > cmpValue)
+        if (m_data.exchangeInfoPro[userid].TempRmMotorPitch > cmpValue)
         {
             info += "  [Pitch轴电机温度过热]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].TempRmMotorPush > cmpValue)
+        if (m_data.exchangeInfoPro[userid].TempRmMotorPush > cmpValue)
         {
             info += "  [推矿电机温度过热]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].MotorPushState == (int)MotorPushUnitStatus.motor_unreset)
+        if (m_data.exchangeInfoPro[userid].MotorPushState == (int)MotorPushUnitStatus.motor_unreset)
         {
             info += "  [推矿电机未复位]";
         }
-        if (m_data.exchangeInfoPro[tempIndex].EmergencyState == (int)ExchangeEmergencyStopType.ControlEmergencyStop)
+        if (m_data.exchangeInfoPro[userid].EmergencyState == (int)ExchangeEmergencyStopType.ControlEmergencyStop)
         {
             info += "  [软件紧急停止]";
         }
-        else if (m_data.exchangeInfoPro[tempIndex].EmergencyState == (int)ExchangeEmergencyStopType.HardwareEmergencyStop)
+        else if (m_data.exchangeInfoPro[userid].EmergencyState == (int)ExchangeEmergencyStopType.HardwareEmergencyStop)
         {
             info += "  [硬件紧急停止]";
         }
@@ -230,14 +224,14 @@ public class ExchangeStation : MonoBehaviour
             name = "蓝";
         if (info != string.Empty)
         {
-            m_data.exchangeInfoPro[tempIndex].statuserror = (int)ExchangeStatusError.hasError;
+            m_data.exchangeInfoPro[userid].statuserror = (int)ExchangeStatusError.hasError;
             // Only a short pointer goes into the shared label; the detail stays on the sub-panel.
             EnvWidget.AddError(GetEnvId(),string.Format("[{0}兑换站:子面板看异常]",name));
             m_data.hasSupplyException[userid] = true;
         }
         else
         {
-            m_data.exchangeInfoPro[tempIndex].statuserror = (int)ExchangeStatusError.noError;
+            m_data.exchangeInfoPro[userid].statuserror = (int)ExchangeStatusError.noError;
             EnvWidget.AddError(GetEnvId(), string.Empty);
             m_data.hasSupplyException[userid] = false;
         }
@@ -257,19 +251,18 @@ public class ExchangeStation : MonoBehaviour
         {
             return;
         }
-        var i = (userid);
         // status starts at 0, so a station already in state 0 counts from startup without a reset.
-        if (status == m_data.exchangeInfoPro[i].RunningState)
+        if (status == m_data.exchangeInfoPro[userid].RunningState)
         {
-            if (m_data.exchangeInfoPro[i].status_durtion_time < 10000f)
+            if (m_data.exchangeInfoPro[userid].status_durtion_time < 10000f)
             {
-                m_data.exchangeInfoPro[i].status_durtion_time += Time.deltaTime;
+                m_data.exchangeInfoPro[userid].status_durtion_time += Time.deltaTime;
             }
         }
         else
         {
-            status = m_data.exchangeInfoPro[i].RunningState;
-            m_data.exchangeInfoPro[i].status_durtion_time = 0f;
+            status = m_data.exchangeInfoPro[userid].RunningState;
+            m_data.exchangeInfoPro[userid].status_durtion_time = 0f;
         }
     }
 

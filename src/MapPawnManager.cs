@@ -78,8 +78,7 @@ public class MapPawnManager : MonoBehaviour
 
     private void CreatePawn(int id)
     {
-        GameObject temp = Object.Instantiate(prefabPawn,this.transform);
-        m_robotPawns[id] = temp.GetComponent<MapPawn>();
+        m_robotPawns[id] = Object.Instantiate(prefabPawn,this.transform).GetComponent<MapPawn>();
 
         m_robotPawns[id].InitMapRobot(id);
 
