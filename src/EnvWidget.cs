@@ -28,9 +28,8 @@ public class EnvWidget : MonoBehaviour
     {
         m_self = this;
         m_data = DataManager.Instance;
-        // Slots are indexed directly by envId, so ENVID.E_ENVID_MAX must not exceed 25 or AddError
-        // and UpdateErrorLabel go out of range.
-        errorArr = new string[25];
+        // Slots are indexed directly by envId.
+        errorArr = new string[(int)ENVID.E_ENVID_MAX];
         openRune.AddListener(OnOpenRunePanel);
         openSafety.AddListener(OnOpenSafetyPanel);
         openSupply.AddListener(OnOpenSupplyPanel);
@@ -45,11 +44,11 @@ public class EnvWidget : MonoBehaviour
     {
         // Progress 5 re-arms the in-game check and progress 2 re-arms the pre-match check, so each
         // popup can show once per match.
-        if (ev.curProgress == 5)//比赛开始
+        if (ev.curProgress == (int)GameState.Gameing)//比赛开始
         {
             check_in_game = true;
         }
-        else if(ev.curProgress == 2)//比赛开始准备
+        else if(ev.curProgress == (int)GameState.PreMatching)//比赛开始准备
         {
             check_in_prepare = true;
         }
@@ -196,8 +195,8 @@ public class EnvWidget : MonoBehaviour
         {
             result = false;
         }
-        if (m_data.exchangeInfoPro[(int)ExchangeIndex.red].is_online != 1 ||
-            m_data.exchangeInfoPro[(int)ExchangeIndex.blue].is_online != 1)
+        if (m_data.exchangeInfoPro[(int)ExchangeIndex.red].is_online != ExchangeOnline.Online ||
+            m_data.exchangeInfoPro[(int)ExchangeIndex.blue].is_online != ExchangeOnline.Online)
         {
             result = false;
         }
@@ -213,8 +212,8 @@ public class EnvWidget : MonoBehaviour
             result = false;
         }
 
-        if (m_data.outpostDevStatus[(int)DefineUserID.Red].online != 1 ||
-            m_data.outpostDevStatus[(int)DefineUserID.Blue].online != 1)
+        if (m_data.outpostDevStatus[(int)DefineUserID.Red].online != OutpostOnline.Online ||
+            m_data.outpostDevStatus[(int)DefineUserID.Blue].online != OutpostOnline.Online)
         {
             result = false;
 

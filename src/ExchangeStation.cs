@@ -42,7 +42,7 @@ public class ExchangeStation : MonoBehaviour
 
     public int GetExchangeRobotID()
     {
-        if (userid == 1)
+        if (userid == (byte)DefineUserID.Red)
             return 13;
         else
             return 113;
@@ -77,7 +77,7 @@ public class ExchangeStation : MonoBehaviour
         { return; }
 
         // m_connect here is the value from UpdateConncetion earlier this frame.
-        if (m_connect == 0)
+        if (m_connect == ExchangeOnline.Offline)
         {
             return;
         }
@@ -125,11 +125,11 @@ public class ExchangeStation : MonoBehaviour
         }
         m_connect = m_data.exchangeInfoPro[userid].is_online;
         // Values other than 0 and 1 leave the sprite unchanged.
-        if (m_connect == 0)
+        if (m_connect == ExchangeOnline.Offline)
         {
             connect.sprite = SpritesManager.GetSprite_Static("robot_error");
         }
-        if (m_connect == 1)
+        if (m_connect == ExchangeOnline.Online)
         {
             connect.sprite = SpritesManager.GetSprite_Static("robot_suc");
         }

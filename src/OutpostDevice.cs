@@ -32,12 +32,12 @@ public class OutpostDevice : MonoBehaviour
         // used.
         if (outpostindex == OutPostIndex.red)
         {
-            robotid = 11;
+            robotid = HeroRobotLaunchConfig.S_OUTPOST_RED;
             envName = "红方前哨站";
         }
         else
         {
-            robotid = 111;
+            robotid = HeroRobotLaunchConfig.S_OUTPOST_BLUE;
             envName = "蓝方前哨站";
         }
         BtnStop.AddListener(OnBtnStop);
@@ -62,7 +62,7 @@ public class OutpostDevice : MonoBehaviour
     void UpdateSpinSpeed()
     {
         // While offline the label keeps the "--" placeholder written by ClearUIData.
-        if (m_connect != 1)
+        if (m_connect != OutpostOnline.Online)
         {
             return;
         }
@@ -98,7 +98,7 @@ public class OutpostDevice : MonoBehaviour
     void UpdateRotationState()
     {
         // While offline the labels keep the "--" placeholders written by ClearUIData.
-        if (m_connect != 1)
+        if (m_connect != OutpostOnline.Online)
         {
             return;
         }
@@ -128,7 +128,7 @@ public class OutpostDevice : MonoBehaviour
     {
         m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
-        if (m_connect == 1)
+        if (m_connect == OutpostOnline.Online)
         {
             connect.sprite = onlineSprite;
         }

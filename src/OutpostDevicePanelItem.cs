@@ -35,11 +35,11 @@ public class OutpostDevicePanelItem : MonoBehaviour
         // Red maps to robot 11; every other index maps to 111.
         if(outpostindex == OutPostIndex.red)
         {
-            robotid = 11;
+            robotid = HeroRobotLaunchConfig.S_OUTPOST_RED;
         }
         else
         {
-            robotid = 111;
+            robotid = HeroRobotLaunchConfig.S_OUTPOST_BLUE;
         }
         BtnRotateFoward.AddListener(OnBtnRotateFoward);
         BtnRotateBack.AddListener(OnBtnRotateBack);
@@ -118,7 +118,7 @@ public class OutpostDevicePanelItem : MonoBehaviour
     void UpdateRotationState()
     {
         // When not online, the placeholder from ClearUIData stays in place.
-        if(m_connect != 1)
+        if(m_connect != OutpostOnline.Online)
         {
             return;
         }
@@ -145,7 +145,7 @@ public class OutpostDevicePanelItem : MonoBehaviour
     {
         m_connect = m_data.outpostDevStatus[(int)outpostindex].online;
 
-        if (m_connect == 1)
+        if (m_connect == OutpostOnline.Online)
         {
             connect.sprite = onlineSprite;
         }

@@ -161,7 +161,7 @@ public class SelfcheckExWidget : MonoBehaviour
         if (m_dataMgr.LoginStatus != STATUS.Connected)
             return;
 
-        if (m_dataMgr.progress == 0) return;
+        if (m_dataMgr.progress == GameProgress.NotStart) return;
 
         // Runs once per progress change, resetting state so a new round does not show the previous
         // round's warning.
