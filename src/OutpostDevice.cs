@@ -55,7 +55,6 @@ public class OutpostDevice : MonoBehaviour
         UpdateConnectState();
         UpdateRotationState();
         UpdateError();
-        UpdateError();
         UpdateSpinSpeed();
 
     }
